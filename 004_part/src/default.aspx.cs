@@ -176,9 +176,9 @@ public partial class _Default : System.Web.UI.Page
         else if (ViewState["PageMode"].ToString() == "JobCode-Confirm")
         {
             HideUserControls();
-            // Only an explicit OK re-punches; any other answer drops back to the login form
+            // Only an explicit Yes re-punches; any other answer drops back to the login form
             // without punching.
-            if (MessageDialog1.MessageButtonResult == MessageDialogControl.ButtonResult.OK)
+            if (MessageDialog1.MessageButtonResult == MessageDialogControl.ButtonResult.Yes)
             {
 
                 Message1.Visible = true;

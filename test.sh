@@ -1,6 +1,7 @@
 #!/bin/bash
-# Installs and starts what the tests need, then runs them.
+# Starts the station as start.sh does, runs the tests, then stops it.
 set -e
 cd "$(dirname "$0")"
-./setup.sh
+./start.sh
+trap "./start.sh stop" EXIT
 dotnet test tests

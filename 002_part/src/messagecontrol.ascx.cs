@@ -24,7 +24,8 @@ public class MessageControl : System.Web.UI.UserControl
 
     protected void Page_Load(object sender, EventArgs e)
     {
-
+        // A user control's Page_LoadComplete is not wired by ASP.NET, so it is hooked to the page's event.
+        Page.LoadComplete += Page_LoadComplete;
     }
 
     protected void Page_LoadComplete(object sender, EventArgs e)

@@ -24,6 +24,8 @@ public partial class JobCodeControl : System.Web.UI.UserControl
     /// <param name="e">The EventArgs e</param>
     protected void Page_Load(object sender, EventArgs e)
     {
+        // A user control's Page_LoadComplete is not wired by ASP.NET, so it is hooked to the page's event.
+        Page.LoadComplete += Page_LoadComplete;
     }
 
     protected void Page_LoadComplete(Object sender, EventArgs e)

@@ -1,0 +1,3 @@
+<%@ Control Language="C#" AutoEventWireup="true" Inherits="MessageControl" %>
+<meta id="metaRefresh" runat="server" />
+<div id="Message" runat="server"></div>

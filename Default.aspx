@@ -1,8 +1,8 @@
 <%@ Page Language="C#" AutoEventWireup="true" Inherits="_Default" %>
-<%@ Register TagPrefix="ts" TagName="MessageDialog" Src="001_part/src/_deprecated_messagedialogcontrol.ascx" %>
-<%@ Register TagPrefix="ts" TagName="Message" Src="002_part/src/messagecontrol.ascx" %>
-<%@ Register TagPrefix="ts" TagName="Login" Src="003_part/src/logincontrol.ascx" %>
-<%@ Register TagPrefix="ts" TagName="JobCode" Src="005_part/src/JobCodeControl.ascx" %>
+<%@ Register TagPrefix="ts" TagName="MessageDialog" Src="messagedialogcontrol.ascx" %>
+<%@ Register TagPrefix="ts" TagName="Message" Src="messagecontrol.ascx" %>
+<%@ Register TagPrefix="ts" TagName="Login" Src="logincontrol.ascx" %>
+<%@ Register TagPrefix="ts" TagName="JobCode" Src="JobCodeControl.ascx" %>
 <!DOCTYPE html>
 <html>
 <head runat="server">

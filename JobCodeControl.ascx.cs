@@ -61,16 +61,16 @@ public partial class JobCodeControl : System.Web.UI.UserControl
     }
 
     /// <summary>
-    /// This public method is called from the XXXX.ascx code behind page to load this user control.
+    /// This public method is called from the Default.aspx code behind page to load this user control.
     /// </summary>
     /// <param name="employeeid">The Employee ID of the employee requesting a Clock In or Clock Out</param>
     /// <param name="currentdate">The current date</param>
     public void LoadJobCodes(decimal employeeid, DateTime currentdate)
     {
-        TimeStationDataAccess cls = new TimeStationDataAccess();
+        TimeStationDataAccess da = new TimeStationDataAccess();
 
         // Fills JobCodeList directly, so its items reflect this employee and date.
-        cls.LoadJobCodes(employeeid, currentdate, JobCodeList);
+        da.LoadJobCodes(employeeid, currentdate, JobCodeList);
 
         // With no job codes the prompt is cleared so the employee is not asked to choose from an
         // empty list.

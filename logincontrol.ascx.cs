@@ -4,7 +4,6 @@ using System.Web.SessionState;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
-using System.Web.Profile;
 
 public class LoginControl : System.Web.UI.UserControl
 {
@@ -14,19 +13,6 @@ public class LoginControl : System.Web.UI.UserControl
     protected RequiredFieldValidator RequiredFieldValidator2;
     protected HtmlInputButton btnLogin;
     protected ValidationSummary ValidationSummary1;
-
-    #region Protected properties
-
-    protected DefaultProfile Profile
-    {
-        get { return (DefaultProfile)this.Context.Profile; }
-    }
-
-    protected HttpApplication ApplicationInstance
-    {
-        get { return this.Context.ApplicationInstance; }
-    }
-    #endregion
 
     protected void Page_Load(object sender, EventArgs e)
     {

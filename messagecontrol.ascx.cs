@@ -5,22 +5,11 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
-using System.Web.Profile;
 
 public class MessageControl : System.Web.UI.UserControl
 {
     protected HtmlGenericControl metaRefresh;
     protected HtmlGenericControl Message;
-
-    protected DefaultProfile Profile
-    {
-        get { return (DefaultProfile)Context.Profile; }
-    }
-
-    protected HttpApplication ApplicationInstance
-    {
-        get { return Context.ApplicationInstance; }
-    }
 
     protected void Page_Load(object sender, EventArgs e)
     {
